@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Poses the pedal and left leg from one slider. The slider must be pushed all the way up, then all

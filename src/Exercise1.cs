@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
-using Holoville.HOTween.Core.Easing;
 
 /// <summary>
 /// Poses the character from a slider that must be swept fully up and back down. Five full sweeps

@@ -18,7 +18,7 @@ public class SoundEffectPlay : MonoBehaviour {
 		
 	}
 
-	public void audioClipSound(int no,float delay)
+	public void audioClipSound(int no,float delay = 0)
 	{
 		// The choice lives in one field and is read only when the delayed play fires. A second
 		// call before the delay elapses changes which clip the first call plays.
