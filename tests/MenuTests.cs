@@ -28,6 +28,8 @@ public class MenuTests : SceneTest {
 		Make ("LockButton", typeof(Button)).GetComponent<Button> ().onClick.AddListener (menu.Character2LockButton);
 		Make ("BackButton", typeof(Button)).GetComponent<Button> ().onClick.AddListener (menu.BackButton);
 		Make ("Sparkle Rising", typeof(ParticleSystem));
+		RectTransform sound = (RectTransform)GameObject.Find ("SoundButton").transform;
+		sound.GetComponent<Button> ().onClick.AddListener (() => menu.musicButton (sound));
 		Engine.Frame ();
 		return menu;
 	}
@@ -45,9 +47,9 @@ public class MenuTests : SceneTest {
 	[Fact]
 	public void AnyMusicValueOtherThan0CountsAsOff () {
 		PlayerPrefs.SetInt ("Music", 2);
-		CharacterSelection menu = CharacterSelectionScene ();
+		CharacterSelectionScene ();
 		Assert.Null (SpriteOf ("SoundButton"));
-		menu.musicButton (null);
+		Press ("SoundButton");
 		Assert.True (GameObject.Find ("BackgroundMusic").GetComponent<AudioSource> ().isPlaying);
 		Assert.Equal ("UI buttons/sound_on_button", SpriteOf ("SoundButton"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Music"));
@@ -81,7 +83,7 @@ public class MenuTests : SceneTest {
 		Assert.Equal (unlocked, ButtonOf ("CharButton2").interactable);
 		Assert.Equal (unlocked ? 1 : 0, PlayerPrefs.GetInt ("Char2UnLock"));
 		Assert.Equal (left, PlayerPrefs.GetInt ("TotalCoins"));
-		Assert.Equal (unlocked ? shown : "299", TextOf ("TotalCoinsShow"));
+		Assert.Equal (shown, TextOf ("TotalCoinsShow"));
 	}
 
 	[Fact]
@@ -269,7 +271,7 @@ public class MenuTests : SceneTest {
 		Make ("popupText", typeof(Text));
 		Make ("mouth", typeof(Image));
 		TweenScale finalPopup = Tween<TweenScale> (Make ("FinalPopup"));
-		Make ("HomeButton2", typeof(Button)).GetComponent<Button> ().onClick.AddListener (final.HomeClicked);
+		ButtonOf ("HomeButton").onClick.AddListener (final.HomeClicked);
 		if (!adReady)
 			Advertisement.Show ();
 		Engine.Run (0.99f);
@@ -284,7 +286,7 @@ public class MenuTests : SceneTest {
 		Engine.Run (0.3f);
 		Assert.Equal ("final screen/talking_2/talking_3", SpriteOf ("mouth"));
 		Assert.InRange (TextOf ("popupText").Length, 9, 10);
-		while (!TextOf ("popupText").EndsWith ("good shape.."))
+		for (int i = 0; i < 900 && !TextOf ("popupText").EndsWith ("good shape.."); i++)
 			Engine.Frame ();
 		Engine.Run (1.45f);
 		Assert.False (final.particles.activeSelf);
@@ -294,7 +296,7 @@ public class MenuTests : SceneTest {
 		Assert.Equal (ad, AdLog.lines.Last ());
 		Engine.Run (0.5f);
 		Assert.Equal (0f, GameObject.Find ("popup").transform.localScale.x, 3);
-		Press ("HomeButton2");
+		Press ("HomeButton");
 		Assert.False (StaticVariables.isFinalScreen);
 		Assert.Equal (0, StaticVariables.maskCount);
 		Assert.Equal ("CharacterSelection", Engine.LoadedScene);

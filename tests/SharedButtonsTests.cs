@@ -13,10 +13,10 @@ public class SharedButtonsTests : SceneTest {
 	/// What each script's Start finds: the shared objects, the fade and the body parts, character
 	/// buttons and popup its scene holds. The script sits on the object named "GameObject".
 	/// </summary>
-	static GameObject Scene (Type type, string home) {
+	static void Scene (Type type, string home) {
 		SharedObjects ();
 		foreach (string part in ("Body Face Legs Legs1 Legs2 UpperLeftArm UpperRightArm LowerLeftHand LowerRightHand LeftHand RightHand " +
-			"Shin1 Shin2 Shoes1 Shoes2 Thigh1 Thigh2 LeftThigh RightThigh UpperArm1 UpperArm2 ForArm1 ForArm2 CharButton1 CharButton2 popup popupText mouth").Split (' '))
+			"Shin1 Shin2 Shoes1 Shoes2 Thigh1 Thigh2 LeftThigh RightThigh UpperArm1 UpperArm2 ForArm1 ForArm2 CharButton1 CharButton2 popup").Split (' '))
 			Tween<TweenPosition> (Make (part, typeof(Image), typeof(Text), typeof(Button)));
 		GameObject go = Make ("GameObject", type);
 		(type.GetField ("FadeObj") ?? type.GetField ("FadeObject")).SetValue (go.GetComponent<MonoBehaviour> (), Fade (() => { }));
@@ -26,7 +26,6 @@ public class SharedButtonsTests : SceneTest {
 		GameObject.Find ("SettingButton").GetComponent<Button> ().onClick.AddListener (() => go.SendMessage ("settingBtnClick"));
 		GameObject.Find ("HomeButton").GetComponent<Button> ().onClick.AddListener (() => go.SendMessage (home));
 		Engine.Frame ();
-		return go;
 	}
 
 	static void Click (string button) {
@@ -52,9 +51,14 @@ public class SharedButtonsTests : SceneTest {
 		{ typeof(TouchToolSpa), "HomeButton", "CharacterSelection" },
 	};
 
+	public static System.Collections.Generic.IEnumerable<object[]> Types () {
+		foreach (object[] row in Scripts)
+			yield return new[] { row[0], row[1] };
+	}
+
 	[Theory]
-	[MemberData (nameof(Scripts))]
-	public void MusicButtonTogglesTheMusicAndItsSprite (Type type, string home, string scene) {
+	[MemberData (nameof(Types))]
+	public void MusicButtonTogglesTheMusicAndItsSprite (Type type, string home) {
 		PlayerPrefs.SetInt ("Music", 1);
 		Scene (type, home);
 		Assert.Equal ("UI buttons/sound_off_button", SpriteOf ("SoundButton"));
