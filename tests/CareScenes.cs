@@ -23,8 +23,11 @@ public partial class CareTests {
 
 	static void Bubbles (string names, int count) {
 		foreach (GameObject group in Objects (names))
-			for (int i = 0; i < count; i++)
-				Tween<TweenScale> (Child (group, "bubble", typeof(Image)));
+			for (int i = 0; i < count; i++) {
+				GameObject bubble = Child (group, "bubble", typeof(Image));
+				bubble.transform.localScale = new Vector3 ();
+				Tween<TweenScale> (bubble).from = new Vector3 ();
+			}
 	}
 
 	static void Trays (string open, string locked) {

@@ -18,6 +18,10 @@ public partial class CareTests : SceneTest {
 		return GameObject.Find (name).GetComponent<Image> ();
 	}
 
+	static float Bubble (string group) {
+		return GameObject.Find (group).transform.GetChild (2).localScale.x;
+	}
+
 	static string Held (string tray) {
 		return tray == "trayWater" ? "waterSpoon" : tray == "trayMask" ? "maskBrush" : tray == "trayTissue" ? "movingTissue" : tray == "trayTowelRest" ? "movingTowelRest" : tray;
 	}
@@ -205,15 +209,15 @@ public partial class CareTests : SceneTest {
 			Drop ("trayShampoo", "shampooCollider" + i);
 			Engine.Run (2.9f);
 		}
-		Assert.Equal (("Untagged", 40), (Tag ("traySoap"), Coins));
+		Assert.Equal (("Untagged", 40, 1f), (Tag ("traySoap"), Coins, Bubble ("shampoo3")));
 		for (int i = 1; i <= 3; i++) {
 			Drop ("traySoap", "soapCollider" + i);
 			Engine.Run (3.4f);
 		}
-		Assert.Equal (("Untagged", 60), (Tag ("shower"), Coins));
+		Assert.Equal (("Untagged", 60, 1f, 287f), (Tag ("shower"), Coins, Bubble ("Soap3"), GameObject.Find ("shower").transform.localPosition.x));
 		Drop ("shower", "shampooCollider1 shampooCollider2 shampooCollider3 soapCollider1 soapCollider2 soapCollider3");
 		Engine.Run (3.1f);
-		Assert.Equal ("Untagged", Tag ("trayMask"));
+		Assert.Equal (("Untagged", 0f, 693f), (Tag ("trayMask"), Bubble ("shampoo3"), GameObject.Find ("shower").transform.localPosition.x));
 		for (int i = 1; i <= 5; i++) {
 			Drop ("trayMask", "maskCollider" + i);
 			Engine.Run (3.8f);
