@@ -212,13 +212,6 @@ public class WalkingScript : MonoBehaviour
 		LeftLeg.GetComponent<TweenRotation> ().duration = setTime;
 
 
-		// LeftLeg already got a tween in the line group above. This second AddComponent gives it
-		// two. GetComponent then reads the first one again, so the values set here land on that
-		// same tween.
-		LeftLeg.AddComponent<TweenRotation> ();
-		LeftLeg.GetComponent<TweenRotation> ().from = new Vector3 (0, 0, 60);
-		LeftLeg.GetComponent<TweenRotation> ().to = new Vector3 (0, 0, 30);
-		LeftLeg.GetComponent<TweenRotation> ().duration = setTime;
 
 		yield return new WaitForSeconds (0.3f);
 		Destroy (RightLeg.GetComponent<TweenRotation> ());
