@@ -12,7 +12,7 @@ namespace UnityEngine {
 	/// </summary>
 	public static class Engine {
 
-		public const float FrameTime = 1f / 60f;
+		internal const float FrameTime = 1f / 60f;
 		const double Epsilon = 1e-5;
 
 		class Routine {

@@ -36,7 +36,7 @@ namespace UnityEngine {
 			get { return active; }
 		}
 
-		public bool activeInHierarchy {
+		internal bool activeInHierarchy {
 			get { return active && (rect.parent == null || rect.parent.gameObject.activeInHierarchy); }
 		}
 

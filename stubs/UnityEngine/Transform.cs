@@ -12,7 +12,7 @@ namespace UnityEngine {
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3 (1, 1, 1);
 
-		public Transform parent {
+		internal Transform parent {
 			get { return parentTransform; }
 		}
 
@@ -36,7 +36,7 @@ namespace UnityEngine {
 			set { angles = value.eulerAngles; }
 		}
 
-		public int childCount {
+		internal int childCount {
 			get { return children.Count; }
 		}
 
