@@ -115,9 +115,14 @@ public partial class CareTests : SceneTest {
 	[Theory]
 	[InlineData ("Dressing", "trayUpper", -199, true)]
 	[InlineData ("Rest", "trayTissue", -241, false)]
-	public void ADroppedTrayFliesBackToItsSlotIn025s (string scene, string tray, float x, bool shown) {
+	[InlineData ("Rest", "trayTowelRest", -43, false)]
+	public void ADroppedTrayFliesBackToItsSlotIn025sAndShowsAgainOnTheNextDrag (string scene, string tray, float x, bool shown) {
 		Build (scene);
 		Engine.Frame ();
+		if (tray == "trayTowelRest") {
+			Drop ("trayTissue", "faceWaterCollider", 10);
+			Engine.Run (1.4f);
+		}
 		Drop (tray, "");
 		Transform held = GameObject.Find (Held (tray)).transform;
 		Engine.Run (0.2f);
@@ -125,6 +130,8 @@ public partial class CareTests : SceneTest {
 		Engine.Run (0.07f);
 		Assert.Equal (x, held.localPosition.x, 2);
 		Assert.Equal (shown, ImageOf (Held (tray)).enabled);
+		tool.BeginDrag ((RectTransform)GameObject.Find (tray).transform);
+		Assert.True (ImageOf (Held (tray)).enabled);
 	}
 
 	[Fact]
