@@ -69,8 +69,12 @@ namespace UnityEngine {
 		/// </summary>
 		public static string lastOpenedURL { get; internal set; }
 
+		/// <summary>
+		/// At the end of the frame every object not kept by DontDestroyOnLoad is destroyed and the
+		/// scene the host registered under that name is built.
+		/// </summary>
 		public static void LoadLevel (string name) {
-			SceneManagement.SceneManager.LoadScene (name);
+			Engine.RequestScene (name);
 		}
 
 		public static void OpenURL (string url) {
@@ -186,14 +190,9 @@ namespace UnityEngine {
 
 namespace UnityEngine.SceneManagement {
 
+	/// <summary>
+	/// Only the namespace is imported by the scripts; scenes load through Application.LoadLevel.
+	/// </summary>
 	public static class SceneManager {
-
-		/// <summary>
-		/// At the end of the frame every object not kept by DontDestroyOnLoad is destroyed and the
-		/// scene the host registered under that name is built.
-		/// </summary>
-		public static void LoadScene (string sceneName) {
-			Engine.RequestScene (sceneName);
-		}
 	}
 }

@@ -72,20 +72,19 @@ namespace UnityEngine.UI {
 	}
 
 	/// <summary>
-	/// The value is kept between minValue and maxValue; a new value fires onValueChanged.
+	/// The value is kept between 0 and maxValue; a new value fires onValueChanged.
 	/// </summary>
 	public class Slider : Selectable {
 
 		float current;
 
-		public float minValue = 0;
 		public float maxValue = 1;
 		public readonly UnityEvent<float> onValueChanged = new UnityEvent<float> ();
 
 		public float value {
 			get { return current; }
 			set {
-				float clamped = Math.Clamp (value, minValue, maxValue);
+				float clamped = Math.Clamp (value, 0, maxValue);
 				if (clamped == current)
 					return;
 				current = clamped;
