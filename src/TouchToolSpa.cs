@@ -200,14 +200,12 @@ public class TouchToolSpa : MonoBehaviour {
 		else if (image .name == "trayTissue" && image .tag != "NotMove" && imageToMove != null){
 			iTween.MoveTo(imageToMove, iTween.Hash("position", new Vector3(-241,-468,0), "time", 0.25, "islocal", true));
 			StartCoroutine("DisableImage", imageToMove.gameObject);
-			imageToMove = null;
 		}
 		
 		
 		else if (image .name == "trayTowelRest" && image .tag != "NotMove" && imageToMove != null){
 			iTween.MoveTo(imageToMove, iTween.Hash("position", new Vector3(-43,-511,0), "time", 0.25, "islocal", true));
 			StartCoroutine("DisableImage", imageToMove.gameObject);
-			imageToMove = null;
 		}
 		
 		else if (image .name == "trayJuice" && image .tag != "NotMove" && imageToMove != null){
@@ -233,6 +231,8 @@ public class TouchToolSpa : MonoBehaviour {
 		else if (image .tag == "NotMove"){
 			imageToMove = null;
 		}
+		// Each drop lets go of the item, so the next drag can take another tray.
+		imageToMove = null;
 	}
 	
 	IEnumerator DisableImage ( GameObject obj  ){

@@ -135,6 +135,18 @@ public partial class CareTests : SceneTest {
 	}
 
 	[Fact]
+	public void ADroppedTrayIsLetGoSoTheNextTrayCanBeTaken () {
+		Spa ();
+		Engine.Frame ();
+		Drop ("trayWater", "waterCollider");
+		Engine.Run (3.3f);
+		Drop ("trayTowel", "");
+		Engine.Run (0.3f);
+		Drop ("trayShampoo", "");
+		Assert.Equal ((40f, -11f), (GameObject.Find ("trayShampoo").transform.position.x, GameObject.Find ("trayTowel").transform.localPosition.x));
+	}
+
+	[Fact]
 	public void AToolStillFlyingBackTriggersNothing () {
 		Spa ();
 		Engine.Frame ();
