@@ -98,9 +98,9 @@ public class Exercise2 : MonoBehaviour {
 				LeftThigh.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue * 1f);
 				LeftLeg.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue * -0.2f);
 				Body.transform.localEulerAngles = new Vector3 (0, 0, SliderLastValue * .01f);
-				// Bar fill is value / (maxValue*10) plus the banked progress. With maxValue 80,
-				// value 40 and addfactor 0.2, fill is 40/800 + 0.2 = 0.25.
-				GreenBar.GetComponent<Image>().fillAmount = Slider.GetComponent<Slider>().value/(Slider.GetComponent<Slider>().maxValue*10)+addfactor;
+				// Bar fill is value / (maxValue*20) plus the banked progress. With maxValue 80,
+				// value 40 and addfactor 0.2, fill is 40/1600 + 0.2 = 0.225.
+				GreenBar.GetComponent<Image>().fillAmount = Slider.GetComponent<Slider>().value/(Slider.GetComponent<Slider>().maxValue*20)+addfactor;
 				// An exact float comparison, so the turn only happens when the slider lands
 				// exactly on 80. The same applies to 0 below.
 				if (Slider.GetComponent<Slider> ().value == 80) {
@@ -116,7 +116,7 @@ public class Exercise2 : MonoBehaviour {
 				LeftThigh.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue * 1f);
 				LeftLeg.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue * -0.2f);
 				Body.transform.localEulerAngles = new Vector3 (0, 0, SliderLastValue * .01f);
-				GreenBar.GetComponent<Image>().fillAmount = addfactor+(Slider.GetComponent<Slider>().maxValue - Slider.GetComponent<Slider>().value)/(Slider.GetComponent<Slider>().maxValue*10);
+				GreenBar.GetComponent<Image>().fillAmount = addfactor+(Slider.GetComponent<Slider>().maxValue - Slider.GetComponent<Slider>().value)/(Slider.GetComponent<Slider>().maxValue*20);
 				if (Slider.GetComponent<Slider> ().value == 0) {
 					RotateDown = false;
 					RotateUp = true;
@@ -135,7 +135,7 @@ public class Exercise2 : MonoBehaviour {
 				RightThigh.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue * 1f);
 				RightLeg.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue * -0.2f);
 				Body.transform.localEulerAngles = new Vector3 (0, 0, SliderLastValue * .01f);
-				GreenBar.GetComponent<Image>().fillAmount = Slider.GetComponent<Slider>().value/(Slider.GetComponent<Slider>().maxValue*10)+addfactor;
+				GreenBar.GetComponent<Image>().fillAmount = Slider.GetComponent<Slider>().value/(Slider.GetComponent<Slider>().maxValue*20)+addfactor;
 				if (Slider.GetComponent<Slider> ().value == 80) {
 					RotateDown = true;
 					RotateUp = false;
@@ -147,7 +147,7 @@ public class Exercise2 : MonoBehaviour {
 				RightThigh.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue * 1f);
 				RightLeg.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue * -0.2f);
 				Body.transform.localEulerAngles = new Vector3 (0, 0, SliderLastValue * .01f);
-				GreenBar.GetComponent<Image>().fillAmount = addfactor+(Slider.GetComponent<Slider>().maxValue - Slider.GetComponent<Slider>().value)/(Slider.GetComponent<Slider>().maxValue*10);
+				GreenBar.GetComponent<Image>().fillAmount = addfactor+(Slider.GetComponent<Slider>().maxValue - Slider.GetComponent<Slider>().value)/(Slider.GetComponent<Slider>().maxValue*20);
 				if (Slider.GetComponent<Slider> ().value == 0) {
 					RotateDown = false;
 					RotateUp = true;
@@ -269,7 +269,7 @@ public void FadeAnimFinish(){
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().to = new Vector2(obj.transform.localPosition.x,obj.transform.localPosition.y+200);
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().duration=.3f;
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().enabled=true;
-		GameObject.Find("20Coins").GetComponent<TweenPosition>().delay=.2f;
+		GameObject.Find("20Coins").GetComponent<TweenPosition>().delay=.1f;
 		StartCoroutine("CoinsRewardAnim",GameObject.Find("20Coins").gameObject);
 	}
 	IEnumerator CoinsRewardAnim(GameObject obj){

@@ -99,9 +99,9 @@ public class Exercise3 : MonoBehaviour {
 				LeftThigh.transform.localEulerAngles = new Vector3 (0,0, SliderLastValue*-1);
 				LeftLeg.transform.localEulerAngles = new Vector3 (0,0, SliderLastValue*0.2f);
 				Body.transform.localEulerAngles=new Vector3 (0,0, SliderLastValue*0.01f);
-				// Within one stroke the bar moves by at most a tenth of the slider range on top of
-				// addfactor, for example 85/85/10 = 0.1.
-				GreenBar.GetComponent<Image>().fillAmount=Slider.GetComponent<Slider>().value/Slider.GetComponent<Slider>().maxValue/10+addfactor;
+				// Within one stroke the bar moves by at most a twentieth of the slider range on top
+				// of addfactor, for example 85/85/20 = 0.05.
+				GreenBar.GetComponent<Image>().fillAmount=Slider.GetComponent<Slider>().value/Slider.GetComponent<Slider>().maxValue/20+addfactor;
 				// The turn happens only when the slider reports exactly 85 or exactly 0, so the
 				// stroke must be dragged all the way.
 				if (Slider.GetComponent<Slider>().value==85) {
@@ -118,7 +118,7 @@ public class Exercise3 : MonoBehaviour {
 				Body.transform.localEulerAngles=new Vector3 (0,0, SliderLastValue*0.01f);
 				// On the way down the bar keeps rising: distance from maxValue replaces distance
 				// from 0.
-				GreenBar.GetComponent<Image>().fillAmount=addfactor+(Slider.GetComponent<Slider>().maxValue-Slider.GetComponent<Slider>().value)/Slider.GetComponent<Slider>().maxValue/10;
+				GreenBar.GetComponent<Image>().fillAmount=addfactor+(Slider.GetComponent<Slider>().maxValue-Slider.GetComponent<Slider>().value)/Slider.GetComponent<Slider>().maxValue/20;
 				if (Slider.GetComponent<Slider>().value==0) {
 					RotateDown=false;
 					RotateUp=true;
@@ -135,7 +135,7 @@ public class Exercise3 : MonoBehaviour {
 				RightThigh.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*-1);
 				RightLeg.transform.localEulerAngles = new Vector3 (0,0, SliderLastValue*0.2f);
 				Body.transform.localEulerAngles=new Vector3 (0,0, SliderLastValue*0.01f);
-				GreenBar.GetComponent<Image>().fillAmount=Slider.GetComponent<Slider>().value/Slider.GetComponent<Slider>().maxValue/10+addfactor;
+				GreenBar.GetComponent<Image>().fillAmount=Slider.GetComponent<Slider>().value/Slider.GetComponent<Slider>().maxValue/20+addfactor;
 				if (Slider.GetComponent<Slider>().value==85) {
 					RotateDown=true;
 					RotateUp=false;
@@ -147,7 +147,7 @@ public class Exercise3 : MonoBehaviour {
 				RightThigh.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*-1);
 				RightLeg.transform.localEulerAngles = new Vector3 (0,0, SliderLastValue*0.2f);
 				Body.transform.localEulerAngles=new Vector3 (0,0, SliderLastValue*0.01f);
-				GreenBar.GetComponent<Image>().fillAmount=addfactor+(Slider.GetComponent<Slider>().maxValue-Slider.GetComponent<Slider>().value)/Slider.GetComponent<Slider>().maxValue/10;
+				GreenBar.GetComponent<Image>().fillAmount=addfactor+(Slider.GetComponent<Slider>().maxValue-Slider.GetComponent<Slider>().value)/Slider.GetComponent<Slider>().maxValue/20;
 				if (Slider.GetComponent<Slider>().value==0) {
 					RotateDown=false;
 					RotateUp=true;
@@ -261,7 +261,7 @@ public class Exercise3 : MonoBehaviour {
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().to = new Vector2 (obj.transform.localPosition.x, obj.transform.localPosition.y+200);
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().duration =0.3f;
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().enabled =true;
-		GameObject.Find("20Coins").GetComponent<TweenPosition>().delay=0.2f;
+		GameObject.Find("20Coins").GetComponent<TweenPosition>().delay=0.1f;
 		StartCoroutine ("CoinsRewardAnim",GameObject.Find ("20Coins").gameObject);		
 	}
 	IEnumerator CoinsRewardAnim(GameObject obj){

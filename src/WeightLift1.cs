@@ -83,9 +83,9 @@ public class WeightLift1 : MonoBehaviour {
 					LowerLeftHand.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*-1);
 					// The body tilts 0.01 degree per slider unit, so 120 gives 1.2 degrees.
 					Body.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*0.01f);
-					// With a maxValue of 120, a value of 60 puts the bar 60/1200 = 0.05 above
+					// With a maxValue of 120, a value of 60 puts the bar 60/2400 = 0.025 above
 					// addfactor. addfactor holds what earlier strokes have already filled.
-					GreenBar.GetComponent<Image>().fillAmount = Slider.GetComponent<Slider>().value/(Slider.GetComponent<Slider>().maxValue*10) + addfactor;
+					GreenBar.GetComponent<Image>().fillAmount = Slider.GetComponent<Slider>().value/(Slider.GetComponent<Slider>().maxValue*20) + addfactor;
 					// The turn happens only when the slider reports exactly 120 or exactly 0. Any
 					// other end value leaves the stroke unfinished.
 					if(Slider.GetComponent<Slider>().value == 120)	
@@ -109,7 +109,7 @@ public class WeightLift1 : MonoBehaviour {
 					LowerLeftHand.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*-1);
 					Body.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*0.01f);
 
-					GreenBar.GetComponent<Image>().fillAmount = addfactor + (Slider.GetComponent<Slider>().maxValue-Slider.GetComponent<Slider>().value)/(Slider.GetComponent<Slider>().maxValue*10);
+					GreenBar.GetComponent<Image>().fillAmount = addfactor + (Slider.GetComponent<Slider>().maxValue-Slider.GetComponent<Slider>().value)/(Slider.GetComponent<Slider>().maxValue*20);
 					if(Slider.GetComponent<Slider>().value == 0)	
 					{
 						addfactor+=0.05f;
@@ -131,7 +131,7 @@ public class WeightLift1 : MonoBehaviour {
 					SliderLastValue = Slider.GetComponent<Slider>().value;
 					LowerRightHand.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*-1);
 					Body.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*0.01f);
-					GreenBar.GetComponent<Image>().fillAmount = Slider.GetComponent<Slider>().value/(Slider.GetComponent<Slider>().maxValue*10) + addfactor;
+					GreenBar.GetComponent<Image>().fillAmount = Slider.GetComponent<Slider>().value/(Slider.GetComponent<Slider>().maxValue*20) + addfactor;
 					if(Slider.GetComponent<Slider>().value == 120)	
 					{
 						addfactor+=0.05f;
@@ -148,7 +148,7 @@ public class WeightLift1 : MonoBehaviour {
 					SliderLastValue = Slider.GetComponent<Slider>().value;
 					LowerRightHand.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*-1);
 					Body.transform.localEulerAngles = new Vector3 (0,0,SliderLastValue*0.01f);
-					GreenBar.GetComponent<Image>().fillAmount = addfactor + (Slider.GetComponent<Slider>().maxValue-Slider.GetComponent<Slider>().value)/(Slider.GetComponent<Slider>().maxValue*10);
+					GreenBar.GetComponent<Image>().fillAmount = addfactor + (Slider.GetComponent<Slider>().maxValue-Slider.GetComponent<Slider>().value)/(Slider.GetComponent<Slider>().maxValue*20);
 					if(Slider.GetComponent<Slider>().value == 0)	
 					{
 						RotateDown = false;
@@ -279,7 +279,7 @@ public class WeightLift1 : MonoBehaviour {
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().to = new Vector2(obj.transform.localPosition.x , obj.transform.localPosition.y + 200);
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().duration = 0.3f;
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().enabled = true;
-		GameObject.Find("20Coins").GetComponent<TweenPosition>().delay = 0.2f;
+		GameObject.Find("20Coins").GetComponent<TweenPosition>().delay = 0.1f;
 		StartCoroutine ("CoinsRewardAnim" , GameObject.Find("20Coins").gameObject);
 	}
 	IEnumerator CoinsRewardAnim(GameObject obj)

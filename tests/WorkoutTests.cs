@@ -87,13 +87,14 @@ public class WorkoutTests : SceneTest {
 					Assert.True (slider.interactable);
 					Assert.False (Part ("Particles").activeSelf);
 					Sweep (mid);
+					Assert.Equal (bank * (strokes + 0.5f), GreenBar (), 0.001f);
 					for (int i = 0; i < limb.Length; i += 2)
 						Assert.Equal (Wrapped (float.Parse (limb[i + 1]) * mid), Angle (limb[i]), 0.01f);
 					foreach (string idle in limbs.SelectMany (other => other.Where ((name, i) => i % 2 == 0)).Except (limb))
 						Assert.Equal (0, Angle (idle));
 					Sweep (end);
 					strokes++;
-					Assert.Equal (bank * (strokes - 1) + 0.1f, GreenBar (), 0.001f);
+					Assert.Equal (bank * strokes, GreenBar (), 0.001f);
 					Assert.Equal (end == max ? -1 : 1, GameObject.Find ("arrow").transform.localScale.x);
 				}
 		Assert.False (slider.interactable);
