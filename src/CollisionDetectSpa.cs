@@ -347,7 +347,7 @@ public class CollisionDetectSpa : MonoBehaviour
 
     /// <summary>
     /// Shows the "+20" coin popup rising 200 units from obj's local position. For example, a point
-    /// at (10, 50) tweens to (10, 250) over 0.3 s after a 0.2 s delay.
+    /// at (10, 50) tweens to (10, 250) over 0.3 s after a 0.1 s delay.
     /// </summary>
     IEnumerator CoinsRewardAnimStart(GameObject obj)
     {
@@ -364,7 +364,7 @@ public class CollisionDetectSpa : MonoBehaviour
         GameObject.Find("20Coins").GetComponent<TweenPosition>().to = new Vector2(obj.transform.localPosition.x, obj.transform.localPosition.y + 200);
         GameObject.Find("20Coins").GetComponent<TweenPosition>().duration = 0.3f;
         GameObject.Find("20Coins").GetComponent<TweenPosition>().enabled = true;
-        GameObject.Find("20Coins").GetComponent<TweenPosition>().delay = 0.2f;
+        GameObject.Find("20Coins").GetComponent<TweenPosition>().delay = 0.1f;
         StartCoroutine("CoinsRewardAnim", GameObject.Find("20Coins").gameObject);
     }
 

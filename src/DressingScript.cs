@@ -56,7 +56,7 @@ public class DressingScript : MonoBehaviour {
 		GameObject.Find ("hand").AddComponent<TweenRotation> ();
 		GameObject.Find ("hand").GetComponent<TweenRotation> ().from = new Vector3 (0, 0, 0);
 		GameObject.Find ("hand").GetComponent<TweenRotation> ().to = new Vector3 (0, 0, -14);
-		GameObject.Find ("hand").GetComponent<TweenRotation> ().duration = 1;
+		GameObject.Find ("hand").GetComponent<TweenRotation> ().duration = 0.7f;
 		GameObject.Find ("hand").GetComponent<TweenRotation> ().enabled = true;
 		yield return new WaitForSeconds (0.7f);
 		Destroy (image.GetComponent<TweenRotation> ());
@@ -76,7 +76,7 @@ public class DressingScript : MonoBehaviour {
 		GameObject.Find ("hand").AddComponent<TweenRotation> ();
 		GameObject.Find ("hand").GetComponent<TweenRotation> ().from = new Vector3 (0, 0, -14);
 		GameObject.Find ("hand").GetComponent<TweenRotation> ().to = new Vector3 (0, 0, 0);
-		GameObject.Find ("hand").GetComponent<TweenRotation> ().duration = 1;
+		GameObject.Find ("hand").GetComponent<TweenRotation> ().duration = 0.7f;
 		GameObject.Find ("hand").GetComponent<TweenRotation> ().enabled = true;
 		yield return new WaitForSeconds (0.7f);
 		Destroy (image.GetComponent<TweenRotation> ());

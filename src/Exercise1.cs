@@ -252,7 +252,7 @@ public class Exercise1 : MonoBehaviour {
 		GameObject.Find ("20Coins").GetComponent<TweenPosition>().to = new Vector2 (obj.transform.localPosition.x, obj.transform.localPosition.y +200);
 		GameObject.Find ("20Coins").GetComponent<TweenPosition>().duration = 0.30f;
 		GameObject.Find ("20Coins").GetComponent<TweenPosition>().enabled = true;
-		GameObject.Find ("20Coins").GetComponent<TweenPosition>().delay = 0.2f;
+		GameObject.Find ("20Coins").GetComponent<TweenPosition>().delay = 0.1f;
 		StartCoroutine("CoinsRewardAnim",GameObject.Find("20Coins").gameObject);
 	}
 	IEnumerator CoinsRewardAnim(GameObject obj)

@@ -287,7 +287,7 @@ public class WeightLift2 : MonoBehaviour {
 		GameObject.Find ("20Coins").GetComponent<TweenPosition>().duration = 0.3f;
 		GameObject.Find ("20Coins").GetComponent<TweenPosition>().enabled = true;
 		
-		GameObject.Find ("20Coins").GetComponent<TweenPosition>().delay = 0.2f;
+		GameObject.Find ("20Coins").GetComponent<TweenPosition>().delay = 0.1f;
 		
 		
 		StartCoroutine ("CoinsRewardAnim", GameObject.Find ("20Coins").gameObject);

@@ -126,7 +126,7 @@ public class WeightScreen : MonoBehaviour {
 		Application.LoadLevel("CharacterSelection");
 	}
 	public void CoinsRewardAnimStart(GameObject obj){
-		// Fade-in runs beside the rise: the coin moves 200 units up over 0.3 s after a 0.2 s
+		// Fade-in runs beside the rise: the coin moves 200 units up over 0.3 s after a 0.1 s
 		// delay.
 		InvokeRepeating("CoinsRewardAlpha",0.1f,0.05f);
 		MSState.audioClipSound(2);
@@ -135,7 +135,7 @@ public class WeightScreen : MonoBehaviour {
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().to=new Vector2(obj.transform.localPosition.x,obj.transform.localPosition.y+200f);
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().duration=0.3f;
 		GameObject.Find("20Coins").GetComponent<TweenPosition>().enabled=true;
-		GameObject.Find("20Coins").GetComponent<TweenPosition>().delay=0.2f;
+		GameObject.Find("20Coins").GetComponent<TweenPosition>().delay=0.1f;
 		StartCoroutine("CoinsRewardAnim",GameObject.Find("20Coins").gameObject);		
 	}
 	IEnumerator CoinsRewardAnim(GameObject obj){
