@@ -51,24 +51,24 @@ public class Exercise2 : MonoBehaviour {
 		// A Music value of 0 means sound is on and 1 means off. Any other value leaves the
 		// prefab's sprite unchanged.
 		if (PlayerPrefs.GetInt ("Music") == 0) {
-			GameObject.Find ("SoundButton").gameObject.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("UI buttons/sound_on_button") as Sprite;
+			GameObject.Find ("SoundButton").gameObject.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("UI buttons/sound_on_button");
 		} else if (PlayerPrefs.GetInt ("Music") == 1) {
-			GameObject.Find ("SoundButton").gameObject.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("UI buttons/sound_off_button") as Sprite;
+			GameObject.Find ("SoundButton").gameObject.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("UI buttons/sound_off_button");
 		}
 		// Every body-part sprite comes from Resources/Exercises/char_<characterSelect>/. Both
 		// sides of a limb share one sprite.
-		GameObject.Find ("Body").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/body") as Sprite;
-		GameObject.Find ("Face").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/face") as Sprite;
-		GameObject.Find ("Shin1").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/shin") as Sprite;
-		GameObject.Find ("Shin2").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/shin") as Sprite;
-		GameObject.Find ("Shoes1").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/shoes") as Sprite;
-		GameObject.Find ("Shoes2").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/shoes") as Sprite;
-		GameObject.Find ("RightThigh").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/Thigh") as Sprite;
-		GameObject.Find ("LeftThigh").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/Thigh") as Sprite;
-		GameObject.Find ("UpperArm1").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/upper_armer") as Sprite;
-		GameObject.Find ("UpperArm2").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/upper_armer") as Sprite;
-		GameObject.Find ("ForArm1").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/foramrs") as Sprite;
-		GameObject.Find ("ForArm2").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/foramrs") as Sprite;
+		GameObject.Find ("Body").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/body");
+		GameObject.Find ("Face").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/face");
+		GameObject.Find ("Shin1").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/shin");
+		GameObject.Find ("Shin2").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/shin");
+		GameObject.Find ("Shoes1").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/shoes");
+		GameObject.Find ("Shoes2").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/shoes");
+		GameObject.Find ("RightThigh").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/Thigh");
+		GameObject.Find ("LeftThigh").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/Thigh");
+		GameObject.Find ("UpperArm1").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/upper_armer");
+		GameObject.Find ("UpperArm2").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/upper_armer");
+		GameObject.Find ("ForArm1").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/foramrs");
+		GameObject.Find ("ForArm2").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Exercises/char_" + StaticVariables.characterSelect + "/foramrs");
 	}
 	
 	// Update is called once per frame
@@ -197,11 +197,11 @@ public void FadeAnimFinish(){
 		print ("Music");
 		if (PlayerPrefs.GetInt ("Music") == 0) {
 			GameObject.Find ("BackgroundMusic").GetComponent<AudioSource> ().Pause ();
-			GameObject.Find ("SoundButton").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI buttons/sound_off_button") as Sprite;
+			GameObject.Find ("SoundButton").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI buttons/sound_off_button");
 			PlayerPrefs.SetInt ("Music", 1);
 		} else{
 			GameObject.Find ("BackgroundMusic").GetComponent<AudioSource> ().Play ();
-			GameObject.Find ("SoundButton").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI buttons/sound_on_button") as Sprite;
+			GameObject.Find ("SoundButton").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI buttons/sound_on_button");
 			PlayerPrefs.SetInt ("Music", 0);
 		}
 	}

@@ -35,18 +35,18 @@ public class WeightLift1 : MonoBehaviour {
 		// leaves the sprite as it is.
 		if(PlayerPrefs.GetInt("Music") == 0)
 		{
-			GameObject.Find("SoundButton").gameObject.GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("UI buttons/sound_on_button");
+			GameObject.Find("SoundButton").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI buttons/sound_on_button");
 			
 		}else if(PlayerPrefs.GetInt("Music") == 1)
 		{
-			GameObject.Find("SoundButton").gameObject.GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("UI buttons/sound_off_button");
+			GameObject.Find("SoundButton").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI buttons/sound_off_button");
 		}
 		GameObject.Find("TotalCoinsShow").GetComponent<Text>().text = string.Format( "{0:00}",PlayerPrefs.GetInt("TotalCoins"));
-		GameObject.Find("Body").GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/body");
-		GameObject.Find("UpperLeftArm").GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/upper_armer");
-		GameObject.Find("LowerLeftHand").GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/upper_hand_doumple");
-		GameObject.Find("LowerRightHand").GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/back_hand_doumple");
-		GameObject.Find("Legs").GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/legs");
+		GameObject.Find("Body").GetComponent<Image>().sprite = Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/body");
+		GameObject.Find("UpperLeftArm").GetComponent<Image>().sprite = Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/upper_armer");
+		GameObject.Find("LowerLeftHand").GetComponent<Image>().sprite = Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/upper_hand_doumple");
+		GameObject.Find("LowerRightHand").GetComponent<Image>().sprite = Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/back_hand_doumple");
+		GameObject.Find("Legs").GetComponent<Image>().sprite = Resources.Load<Sprite>("WeightLift/WeightLift1/Char_"+StaticVariables.characterSelect+"/legs");
 	}
 	
 	// Update is called once per frame
@@ -199,13 +199,13 @@ public class WeightLift1 : MonoBehaviour {
 		if(PlayerPrefs.GetInt("Music") == 0)
 		{
 			GameObject.Find("BackgroundMusic").GetComponent<AudioSource>().Pause();
-			GameObject.Find("SoundButton").gameObject.GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("UI buttons/sound_off_button");
+			GameObject.Find("SoundButton").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI buttons/sound_off_button");
 			PlayerPrefs.SetInt("Music",1);
 		}
 		else
 		{
 			GameObject.Find("BackgroundMusic").GetComponent<AudioSource>().Play ();
-			GameObject.Find("SoundButton").gameObject.GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>("UI buttons/sound_on_button");
+			GameObject.Find("SoundButton").gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI buttons/sound_on_button");
 			PlayerPrefs.SetInt("Music",0);
 		}
 	}
