@@ -24,7 +24,7 @@ public class EasyTween : MonoBehaviour {
 	}
 
 	void Update () {
-		if (!running || Time.time < endsAt - 1e-5)
+		if (!running || Time.time < endsAt - Engine.Epsilon)
 			return;
 		running = false;
 		if (covering)

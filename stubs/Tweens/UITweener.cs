@@ -71,7 +71,7 @@ public abstract class UITweener : MonoBehaviour {
 			startFactor = factor;
 		}
 		double elapsed = Time.time - startAt;
-		if (elapsed < -1e-5)
+		if (elapsed < -Engine.Epsilon)
 			return;
 		float step = duration > 0 ? (float)Math.Max (0, elapsed) / duration : 1f;
 		if (style == Style.PingPong) {

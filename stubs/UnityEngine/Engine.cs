@@ -13,7 +13,7 @@ namespace UnityEngine {
 	public static class Engine {
 
 		internal const float FrameTime = 1f / 60f;
-		const double Epsilon = 1e-5;
+		internal const double Epsilon = 1e-5;
 
 		class Routine {
 			public MonoBehaviour owner;
