@@ -17,10 +17,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2 (Vector3 v) {
 			return new Vector2 (v.x, v.y);
 		}
-
-		public override string ToString () {
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3 {
@@ -46,10 +42,6 @@ namespace UnityEngine {
 
 		public static Vector3 operator * (Vector3 v, float f) {
 			return new Vector3 (v.x * f, v.y * f, v.z * f);
-		}
-
-		public override string ToString () {
-			return "(" + x + ", " + y + ", " + z + ")";
 		}
 	}
 

@@ -41,10 +41,6 @@ namespace UnityEngine {
 			return base.GetHashCode ();
 		}
 
-		public override string ToString () {
-			return name;
-		}
-
 		/// <summary>
 		/// Takes effect at the end of the frame; until then GetComponent still finds a destroyed
 		/// component.
